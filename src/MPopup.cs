@@ -1,0 +1,5 @@
+/// <summary>
+/// An overlay scene shown above the current one.
+/// </summary>
+public class MPopup : MScene {
+}

@@ -1,0 +1,3 @@
+// Stand-in for DOTween (DG.Tweening): the game's files name its namespace and call nothing in it.
+namespace DG.Tweening {
+}
