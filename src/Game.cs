@@ -78,7 +78,9 @@ public class Game : MScene {
 	}
 
 	public void NextClick() {
-		Application.LoadLevel("Game");
+		// After the last level there is no next one, and the level grid is shown instead.
+		MApplication.instance.currentLevel++;
+		Application.LoadLevel(MApplication.instance.currentLevelInfo != null ? "Game" : "Levels");
 	}
 
 	void ShowFinish(string text) {
@@ -89,8 +91,8 @@ public class Game : MScene {
 
 	public void Complete(bool complete, int stars) {
 
-        // Checked before levels is updated below, and it fires on a loss as well as a win.
-        if (((MApplication.instance.currentLevel == 2) && 
+        // Checked before levels is updated below, so only the first win of level 3 counts.
+        if ((complete && (MApplication.instance.currentLevel == 2) && 
              (MApplication.instance.profile.levels == 3)))
         {
             //done first runtime level 3
@@ -102,7 +104,8 @@ public class Game : MScene {
 		if (complete)
 		{
 			MApplication.instance.profile.setStars(MApplication.instance.currentLevel, stars);
-			MApplication.instance.profile.levels = MApplication.instance.currentLevel + 1;
+			// A level is open while its index is below levels: a win opens the next and locks none.
+			MApplication.instance.profile.levels = Mathf.Max(MApplication.instance.profile.levels, MApplication.instance.currentLevel + 2);
 		}
 	}
 
