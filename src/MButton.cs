@@ -71,10 +71,10 @@ public class MButton : MUIComponent
 							GameObject Val;
 							mapForTouch.TryGetValue(T.fingerId, out Val);
 							mapForTouch.Remove(T.fingerId);
-							// A cancelled touch calls OnTouchBegan on the mapped button, which
-							// fires onClick again rather than OnTouchCanceled.
+							// A cancelled touch cancels the press of the mapped button, as dragging
+							// off does.
 							if (Val != null)
-							(Val).GetComponent<MButton>().OnTouchBegan();
+							(Val).GetComponent<MButton>().OnTouchCanceled();
 						}
 					if (T.phase == TouchPhase.Ended) 
 						{

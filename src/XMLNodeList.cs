@@ -12,10 +12,9 @@ public class XMLNodeList : ArrayList
     {
         XMLNode item = null;
 
-        // Throws on an empty list; Remove drops the first matching reference, which is not always
-        // the last.
+        // Throws on an empty list.
         item = (XMLNode)this[Count - 1];
-        this.Remove(item);
+        this.RemoveAt(Count - 1);
 
         return item;
     }

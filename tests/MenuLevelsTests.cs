@@ -4,7 +4,7 @@ using Xunit;
 
 public class MenuTests {
 	public MenuTests() {
-		Program.Start();
+		Fresh.Start();
 	}
 
 	[Fact]
@@ -25,9 +25,6 @@ public class MenuTests {
 
 	[Fact]
 	public void MusicAndListenerAreMadeOnceAndKept() {
-		// The game's music table outlives a test's fresh start; a real run starts with none.
-		MMusic.musics = null;
-		Program.Start();
 		GameObject music = GameObject.Find("Music");
 		Assert.True(music.GetComponent<AudioSource>().isPlaying);
 		Program.Run("click PlayBtn");
@@ -57,7 +54,7 @@ public class MenuTests {
 
 public class LevelsTests {
 	public LevelsTests() {
-		Program.Start();
+		Fresh.Start();
 	}
 
 	[Fact]

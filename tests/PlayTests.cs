@@ -4,7 +4,7 @@ using Xunit;
 
 public class PlayTests {
 	public PlayTests() {
-		Program.Start();
+		Fresh.Start();
 	}
 
 	static string Text(string name) {

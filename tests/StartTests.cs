@@ -4,9 +4,19 @@ using Xunit;
 // The game's state is static, as in the engine: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+/// <summary>
+/// The host's start, with the game's music table emptied as a new run has it.
+/// </summary>
+static class Fresh {
+	public static void Start() {
+		MMusic.musics = null;
+		Program.Start();
+	}
+}
+
 public class StartTests {
 	public StartTests() {
-		Program.Start();
+		Fresh.Start();
 	}
 
 	[Fact]
