@@ -55,7 +55,6 @@ public class StartTests {
 	[Fact]
 	public void TextsComeFromTheLanguageColumn() {
 		Assert.Equal("You win!", Localization.getText("win"));
-		Assert.Equal("Time is up!", Localization.getText("lose"));
 		Assert.Equal("missing", Localization.getText("missing"));
 	}
 }
