@@ -114,7 +114,8 @@ public static class Program {
 			for (Transform p = t.parent; p != null; p = p.parent) depth++;
 			Vector3 s = Camera.main.WorldToScreenPoint(t.position);
 			string line = new string(' ', 2 + depth * 2) + t.name + " " + (Vector2)t.position + string.Format(" screen {0:0} {1:0}", s.x, s.y);
-			if (Text(t) != null) line += " \"" + Text(t) + "\"";
+			string text = Text(t);
+			if (text != null) line += " \"" + text + "\"";
 			if (t.renderer != null && t.renderer.material.color.a < 1) line += " dimmed";
 			if (t.renderer != null && !t.renderer.enabled) line += " hidden";
 			Console.WriteLine(line);
