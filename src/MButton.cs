@@ -61,9 +61,9 @@ public class MButton : MUIComponent
 						if(T.phase == TouchPhase.Began && coll.collider  != null && coll.collider.gameObject == gameObject)
 						{
 							
-							// Add throws if this finger id is already mapped, so a began phase
-							// must not be recorded twice for one finger.
-							mapForTouch.Add(T.fingerId, gameObject);
+							// A finger id left mapped by a scene that had no button to release it
+							// is taken over by the new press.
+							mapForTouch[T.fingerId] = gameObject;
 							OnTouchBegan();
 						}
 					if (T.phase == TouchPhase.Canceled) 
@@ -88,22 +88,18 @@ public class MButton : MUIComponent
 						}
 					if (T.phase == TouchPhase.Moved) 
 						{
-							if (coll.collider  != null)
+							GameObject Val;
+							mapForTouch.TryGetValue(T.fingerId, out Val);
+							// Dragging off the pressed button, onto another one or onto empty
+							// space, drops its mapping, so the later release fires no onDown.
+							if (coll.collider != null && coll.collider.gameObject == Val) 
 								{
-							
-									GameObject Val;
-									mapForTouch.TryGetValue(T.fingerId, out Val);
-									// Dragging off the pressed button drops its mapping, so the
-									// later release fires no onDown.
-									if (coll.collider.gameObject == Val) 
-										{
-											OnTouchMoved();
-										}else {
-											mapForTouch.Remove(T.fingerId);
-											if (Val != null)
-											Val.GetComponent<MButton>().OnTouchCanceled();
-											}
-								}
+									OnTouchMoved();
+								}else {
+									mapForTouch.Remove(T.fingerId);
+									if (Val != null)
+									Val.GetComponent<MButton>().OnTouchCanceled();
+									}
 							}
 				}
 			}

@@ -67,6 +67,13 @@ public class PartsTests {
 		Program.Run("wait 0.2");
 		Assert.Equal(0, downs);
 		Assert.Equal(1f, button.scaleX);
+		Touch(1, Screen(button), TouchPhase.Began);
+		Touch(1, new Vector3(5, 5, 0), TouchPhase.Moved);
+		Touch(1, new Vector3(5, 5, 0), TouchPhase.Ended);
+		Engine.Touches();
+		Program.Run("wait 0.2");
+		Assert.Equal(0, downs);
+		Assert.Equal(1f, button.scaleX);
 	}
 
 	[Fact]
