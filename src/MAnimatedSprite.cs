@@ -86,6 +86,9 @@ public class MAnimatedSprite : MSprite {
     
 	public void play(int startFrame = 1, int endFrame = -1, bool once = false, Func complete = null) {
 		stop();
+		// A new play starts at its first frame and follows its own range, not an earlier sequence.
+		time = 0;
+		sequence = null;
 		_startFrame = startFrame - 1;
 		// An endFrame of zero or below means the last frame.
 		_endFrame = endFrame > 0 ? endFrame - 1: frames.Length - 1;
@@ -99,11 +102,12 @@ public class MAnimatedSprite : MSprite {
     
 	public void play(int[] frames, bool once = false, Func complete = null) {
 		stop();
-		// stop does not clear sequence, so it survives the nested play and Update follows it.
 		sequence = frames;
 		if (sequence == null || sequence.Length == 0 || sequence[0] < 1 || sequence[0] > this.frames.Length) return;
 		_current = sequence[0] - 1;
 		play(_current + 1, -1, once, complete);
+		// The nested play clears sequence, so it is set again for Update to follow.
+		sequence = frames;
 	}
     
 	public void stop(bool complete = false) {

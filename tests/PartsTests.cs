@@ -147,10 +147,12 @@ public class PartsTests {
 		Assert.Equal(2, anim.currentFrame);
 		anim.play(new[] { 5, 1, 3 });
 		Assert.Equal(5, anim.currentFrame);
-		Program.Run("wait 0.1");
-		Assert.Equal(1, anim.currentFrame);
+		Program.Run("wait 0.2");
+		Assert.Equal(3, anim.currentFrame);
 		int completed = 0;
 		anim.play(1, 3, true, delegate { completed++; });
+		Program.Run("wait 0.1");
+		Assert.Equal(2, anim.currentFrame);
 		Program.Run("wait 0.5");
 		Assert.Equal(1, completed);
 		Assert.False(anim.playing);
