@@ -14,6 +14,8 @@ public class MSlider : MUIComponent
 	private float fillWidth;
 	private float fillHeight;
 	private float _value;
+	// The last fill cut made here; each new cut destroys it, while the scene's own sprite is kept.
+	private Sprite cutFill;
 	
 
 	/// <summary>
@@ -45,9 +47,11 @@ public class MSlider : MUIComponent
 			
 			// Width is kept at least 1 pixel, since Sprite.Create needs a non-empty rect.
 			Rect newRect = new Rect(0f, 0f, Mathf.Max(1f, _value * fillWidth), fillHeight);
-			// Pivot x of 0.5/value keeps the fill's left edge fixed; e.g. value 0.25 gives pivot
-			// 2, half the full width from the cut edge.
-			fill.sprite =  Sprite.Create(fill.sprite.texture, newRect, new Vector2((_value > 0 ? 0.5f/_value : 0.0f), 0.5f));
+			// Pivot x of half the full width over the cut width keeps the fill's left edge fixed;
+			// e.g. value 0.25 gives pivot 2, half the full width from the cut edge.
+			Sprite old = cutFill;
+			cutFill = fill.sprite =  Sprite.Create(fill.sprite.texture, newRect, new Vector2(fillWidth * 0.5f / newRect.width, 0.5f));
+			if (old != null) Destroy(old);
 
 		}
 	}
@@ -65,7 +69,9 @@ public class MSlider : MUIComponent
 				_value = Mathf.Max(0, Mathf.Min(1, width/fillWidth));
 				Rect newRect = new Rect(0f, 0f, width, fillHeight);
  
-				fill.sprite =  Sprite.Create(fill.sprite.texture, newRect, new Vector2(hw/width, 0.5f));
+				Sprite old = cutFill;
+				cutFill = fill.sprite =  Sprite.Create(fill.sprite.texture, newRect, new Vector2(hw/width, 0.5f));
+				if (old != null) Destroy(old);
 				if (onUpdate != null) onUpdate(this);
 			}
 		}

@@ -129,9 +129,11 @@ public class PartsTests {
 		Engine.Frame();
 		Assert.Equal(0.75f, seen, 3);
 		Assert.Equal(300, slider.fill.sprite.rect.width);
+		Sprite cut = slider.fill.sprite;
 		Engine.Mouse(true, 0, Screen(slider).y);
 		Engine.Frame();
 		Assert.Equal(1 / 400f, slider.value, 4);
+		Assert.True(cut == null);
 	}
 
 	[Fact]
