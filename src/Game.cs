@@ -109,7 +109,7 @@ public class Game : MScene {
 		}
 	}
 
-	void FixedUpdate() {
+	protected override void OnUpdate() {
 		base.OnUpdate();
 
 		// Space saves a screenshot named with the time since startup, so each shot gets its own

@@ -96,7 +96,7 @@ public class Levels : MScene {
 				MButton ctrl = btn.GetComponent(typeof(MButton)) as MButton;
 
 				ctrl.x = MApplication.instance.worldViewArea.x + xstep * (j + 0.5f);
-				ctrl.y = MApplication.instance.worldViewArea.yMax - yShift - ystep * (i + 0.5f);
+				ctrl.y = MApplication.instance.worldViewArea.yMax - yShift - ystep * (i + 0.5f) + 0.1f;
 			}
 		}
 	}

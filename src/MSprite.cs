@@ -95,7 +95,7 @@ private Color _color;
 						minX = obj.renderer.bounds.min.x;
 				}
 			}
-			return maxX - minX;
+			return maxX < minX ? 0 : maxX - minX;
 		}
 	}
 
@@ -123,7 +123,7 @@ private Color _color;
 
 
 	
-			return maxY - minY;
+			return maxY < minY ? 0 : maxY - minY;
 		}
 	}
 

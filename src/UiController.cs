@@ -140,6 +140,7 @@ public class UiController : MonoBehaviour {
 
 		if (r != 3) return;
 		
+		_itemsCounter++;
 		var go = Instantiate(ItemPrefab) as GameObject;
 		var item = go.GetComponent<Item>();
 		Items.Add(item);
