@@ -32,16 +32,16 @@ public class MButton : MUIComponent
 		baseScale = transform.localScale; 
 		if (!flagNoResizeCollider)
 			{
-				BoxCollider2D c = GetComponent<BoxCollider2D>();
-				if (c != null) 
+				BoxCollider2D box = GetComponent<BoxCollider2D>();
+				if (box != null) 
 					{
 						// Collider is sized from rendered bounds so the hit area matches the
 						// visible sprite, including child sprites.
-						c.size = new Vector2(width, height);
+						box.size = new Vector2(width, height);
 					} else {
-						CircleCollider2D c1 = GetComponent<CircleCollider2D>();
-						if (c1 != null) 
-							c1.radius = width * 0.5f;
+						CircleCollider2D circle = GetComponent<CircleCollider2D>();
+						if (circle != null) 
+							circle.radius = width * 0.5f;
 			}
 			
 		}
@@ -53,52 +53,51 @@ public class MButton : MUIComponent
 		// down.
 		if (Input.touchCount>0) 
 			{
-				foreach(Touch T in Input.touches) 
+				foreach(Touch touch in Input.touches) 
 					{
-						Ray ray = new Ray();
-						ray = GameObject.Find("UICamera").GetComponent<Camera>().ScreenPointToRay(T.position);
+						Ray ray = GameObject.Find("UICamera").GetComponent<Camera>().ScreenPointToRay(touch.position);
 						RaycastHit2D coll = Physics2D.Raycast(ray.origin, ray.direction);
-						if(T.phase == TouchPhase.Began && coll.collider  != null && coll.collider.gameObject == gameObject)
+						if(touch.phase == TouchPhase.Began && coll.collider  != null && coll.collider.gameObject == gameObject)
 						{
 							
 							// A finger id left mapped by a scene that had no button to release it
 							// is taken over by the new press.
-							mapForTouch[T.fingerId] = gameObject;
+							mapForTouch[touch.fingerId] = gameObject;
 							OnTouchBegan();
 						}
-					if (T.phase == TouchPhase.Canceled) 
+					if (touch.phase == TouchPhase.Canceled) 
 						{
-							GameObject Val;
-							mapForTouch.TryGetValue(T.fingerId, out Val);
-							mapForTouch.Remove(T.fingerId);
+							GameObject pressed;
+							mapForTouch.TryGetValue(touch.fingerId, out pressed);
+							mapForTouch.Remove(touch.fingerId);
 							// A cancelled touch cancels the press of the mapped button, as dragging
 							// off does.
-							if (Val != null)
-							(Val).GetComponent<MButton>().OnTouchCanceled();
+							if (pressed != null)
+							pressed.GetComponent<MButton>().OnTouchCanceled();
 						}
-					if (T.phase == TouchPhase.Ended) 
+					if (touch.phase == TouchPhase.Ended) 
 						{
-							GameObject Val;
+							GameObject pressed;
 
-							mapForTouch.TryGetValue(T.fingerId, out Val);
-							mapForTouch.Remove(T.fingerId);
-							if (Val != null)
-							(Val).GetComponent<MButton>().OnTouchEnded() ;
+							mapForTouch.TryGetValue(touch.fingerId, out pressed);
+							mapForTouch.Remove(touch.fingerId);
+							if (pressed != null)
+							pressed.GetComponent<MButton>().OnTouchEnded() ;
 
 						}
-					if (T.phase == TouchPhase.Moved) 
+					if (touch.phase == TouchPhase.Moved) 
 						{
-							GameObject Val;
-							mapForTouch.TryGetValue(T.fingerId, out Val);
+							GameObject pressed;
+							mapForTouch.TryGetValue(touch.fingerId, out pressed);
 							// Dragging off the pressed button, onto another one or onto empty
 							// space, drops its mapping, so the later release fires no onDown.
-							if (coll.collider != null && coll.collider.gameObject == Val) 
+							if (coll.collider != null && coll.collider.gameObject == pressed) 
 								{
 									OnTouchMoved();
 								}else {
-									mapForTouch.Remove(T.fingerId);
-									if (Val != null)
-									Val.GetComponent<MButton>().OnTouchCanceled();
+									mapForTouch.Remove(touch.fingerId);
+									if (pressed != null)
+									pressed.GetComponent<MButton>().OnTouchCanceled();
 									}
 							}
 				}
@@ -131,7 +130,7 @@ public class MButton : MUIComponent
 			if (Input.GetMouseButtonUp(0)) {
 				if (MButton.button != null)	
 					{
-						(MButton.button).GetComponent<MButton>().OnTouchEnded();
+						MButton.button.GetComponent<MButton>().OnTouchEnded();
 						MButton.button = null;
 					}
 			}
@@ -144,7 +143,7 @@ public class MButton : MUIComponent
 				if (scaleX < baseScale.x)
 					{
 						
-						scaleY = (scaleY *= 1.03f);
+						scaleY *= 1.03f;
 		
 						scaleX = scaleY;
 				
@@ -192,7 +191,7 @@ private bool _enable = true;
 		get { return _enable; }
 		set { 
 			_enable = value;
-			Collider2D collider = GetComponent(typeof(Collider2D)) as Collider2D;
+			Collider2D collider = GetComponent<Collider2D>();
 			if (enable)
 			{
 				alpha = 1;
