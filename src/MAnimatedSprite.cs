@@ -45,7 +45,7 @@ public class MAnimatedSprite : MSprite {
 			// The frame comes from elapsed time, so slow updates skip images. At 12 fps, 0.5 s
 			// gives step 6.
 			int frame = (int) (time * fps);
-			frame = frame %= sequence.Length;
+			frame %= sequence.Length;
 			if (_current != sequence[frame] - 1) {
 				// && binds tighter than ||. A once sequence ends after its last entry, and an
 				// entry outside 1..frames.Length also ends it.
@@ -60,7 +60,7 @@ public class MAnimatedSprite : MSprite {
 		else {
 			int frame = (int) (time * fps);
 			// The range is inclusive: frames 3..7 give 5 steps.
-			frame = frame %= (_endFrame - _startFrame + 1);
+			frame %= (_endFrame - _startFrame + 1);
 			if (_current != _startFrame + frame) {
 				if (_current == _endFrame && once) {
 					completeOnce();

@@ -48,8 +48,7 @@ public class MApplication {
 
 	private static bool GetBannerFromFile() {
 		try {
-			string filepath = "banner";
-			TextAsset asset = Resources.Load(filepath) as TextAsset;
+			TextAsset asset = Resources.Load("banner") as TextAsset;
 			return bool.Parse(asset.text);
 		}
 		catch {

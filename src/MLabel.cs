@@ -8,18 +8,18 @@ public class MLabel : MUIComponent
 //---PUBLIC METHODS
 	public string text
 	{
-		get { TextMesh l = GetComponent<TextMesh>(); return l.text; }
-		set { TextMesh l = GetComponent<TextMesh>(); l.text = value; }
+		get { return GetComponent<TextMesh>().text; }
+		set { GetComponent<TextMesh>().text = value; }
 	}
 	public float textSize
 	{
-		get { TextMesh l = GetComponent<TextMesh>(); return l.characterSize; }
-		set { TextMesh l = GetComponent<TextMesh>(); l.characterSize = value; }
+		get { return GetComponent<TextMesh>().characterSize; }
+		set { GetComponent<TextMesh>().characterSize = value; }
 	}
 	public Color textColor
 	{
-		get { TextMesh l = GetComponent<TextMesh>(); return l.color; }
-		set { TextMesh l = GetComponent<TextMesh>(); l.color = value; }
+		get { return GetComponent<TextMesh>().color; }
+		set { GetComponent<TextMesh>().color = value; }
 	}
 //---END PUBLIC METHODS	
 }

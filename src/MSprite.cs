@@ -32,7 +32,7 @@ private Color _color;
 
 	public virtual float rotation
 	{
-		get { float rotation = transform.rotation.eulerAngles.z; return rotation; }
+		get { return transform.rotation.eulerAngles.z; }
 		set {
 			transform.rotation = Quaternion.Euler(0, 0, value);
 		}
@@ -87,7 +87,7 @@ private Color _color;
 				return 0;
 			} 
 			
-			foreach (MSprite obj in GetComponentsInChildren<MSprite>()) {
+			foreach (MSprite obj in objects) {
 				if (obj.renderer != null) {
 					if (obj.renderer.bounds.max.x > maxX)
 						maxX = obj.renderer.bounds.max.x;
@@ -112,7 +112,7 @@ private Color _color;
 			if (objects.Length == 0) {
 				return 0;
 			} 
-			foreach (MSprite obj in GetComponentsInChildren<MSprite>()) {
+			foreach (MSprite obj in objects) {
 				if (obj.renderer != null) {
 					if (obj.renderer.bounds.max.y > maxY)
 						maxY = obj.renderer.bounds.max.y;

@@ -26,7 +26,7 @@ public class Menu : MScene {
 			SettingClick();
 		};
 		
-        if ((GameObject.Find("Music") != null))
+        if (GameObject.Find("Music") != null)
 		{
 			// Music is started only when it is not already playing, so returning to the menu does
 			// not restart it.

@@ -49,10 +49,10 @@ public class XMLNode : Hashtable
                 // A missing key yields null, which is returned as is.
                 value = node[items[i]];
 
-                if (value is System.Collections.ArrayList)
+                if (value is ArrayList)
                 { 
                     //новый шаг пути указывает на коллекцию
-                    nodeList = (XMLNodeList)(value as System.Collections.ArrayList);
+                    nodeList = (XMLNodeList)value;
                     isList = true;
                 }
                 else

@@ -10,10 +10,8 @@ public class XMLNodeList : ArrayList
 
     public XMLNode Pop()
     {
-        XMLNode item = null;
-
         // Throws on an empty list.
-        item = (XMLNode)this[Count - 1];
+        XMLNode item = (XMLNode)this[Count - 1];
         this.RemoveAt(Count - 1);
 
         return item;
