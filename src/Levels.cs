@@ -43,7 +43,7 @@ public class Levels : MScene {
 															   y, 
 															   0), 
 													   				Quaternion.identity) as GameObject;
-				MLevelButton btn = obj.GetComponent(typeof(MLevelButton)) as MLevelButton;
+				MLevelButton btn = obj.GetComponent<MLevelButton>();
 
 				btn.scaleX *= GameObject.Find("Back").GetComponent<MSprite>().scaleX * 0.8f;
 				btn.scaleY = btn.scaleX;
@@ -71,7 +71,7 @@ public class Levels : MScene {
 					btn.enable = false;
 				}
 
-				tk2dTextMesh label = obj.GetComponentInChildren(typeof(tk2dTextMesh)) as tk2dTextMesh;
+				tk2dTextMesh label = obj.GetComponentInChildren<tk2dTextMesh>();
 				label.text = (i * cols + j + 1).ToString();
 				btns.Add(obj);
 			}
@@ -93,7 +93,7 @@ public class Levels : MScene {
 				// Relies on btns holding raws * cols tiles in the row-major order built by
 				// showBtns.
 				GameObject btn = btns[i * cols + j];
-				MButton ctrl = btn.GetComponent(typeof(MButton)) as MButton;
+				MButton ctrl = btn.GetComponent<MButton>();
 
 				ctrl.x = MApplication.instance.worldViewArea.x + xstep * (j + 0.5f);
 				ctrl.y = MApplication.instance.worldViewArea.yMax - yShift - ystep * (i + 0.5f) + 0.1f;

@@ -31,7 +31,7 @@ public class NewElementPopup : MPopup {
         element.renderer.sortingLayerName = "popup";
 
         //растягиваем подложку
-        MSprite backSprite = back.GetComponent(typeof(MSprite)) as MSprite;
+        MSprite backSprite = back.GetComponent<MSprite>();
         // Reset to unit scale before measuring, so the fit below starts from the unscaled size and
         // a repeated InitGui does not compound an earlier scale.
         backSprite.scaleY = backSprite.scaleX = 1;

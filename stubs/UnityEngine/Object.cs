@@ -83,14 +83,8 @@ namespace UnityEngine {
 		public T GetComponent<T>() where T : Component {
 			return components.OfType<T>().FirstOrDefault();
 		}
-		public Component GetComponent(Type type) {
-			return components.FirstOrDefault(c => type.IsInstanceOfType(c));
-		}
 		public T GetComponentInChildren<T>() where T : Component {
 			return GetComponentsInChildren<T>().FirstOrDefault();
-		}
-		public Component GetComponentInChildren(Type type) {
-			return tree.SelectMany(go => go.components).FirstOrDefault(c => type.IsInstanceOfType(c));
 		}
 		public T[] GetComponentsInChildren<T>() where T : Component {
 			return tree.SelectMany(go => go.components.OfType<T>()).ToArray();
@@ -130,9 +124,7 @@ namespace UnityEngine {
 		}
 
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
 
 		internal virtual void OnAdded() {
