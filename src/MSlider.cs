@@ -59,11 +59,11 @@ public class MSlider : MUIComponent
 		
 	void OnMouseDrag () {
 			if (fill != null) {
-				Vector3 pp = Input.mousePosition - Camera.main.WorldToScreenPoint(transform.position);
+				Vector3 cursorOffset = Input.mousePosition - Camera.main.WorldToScreenPoint(transform.position);
 				float hw = fillWidth/2f;
 				// Cursor offset from centre, converted to sprite pixels and clamped to half the
 				// fill width.
-				float dx = Mathf.Min(hw, Mathf.Max(-hw, pp.x/transform.localScale.x/MApplication.instance.scaleFactor));
+				float dx = Mathf.Min(hw, Mathf.Max(-hw, cursorOffset.x/transform.localScale.x/MApplication.instance.scaleFactor));
 				float width = Mathf.Max(1f, hw + dx);
 				// E.g. fillWidth 200 and cursor 50 px right of centre: width 150, value 0.75.
 				_value = Mathf.Max(0, Mathf.Min(1, width/fillWidth));

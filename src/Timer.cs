@@ -24,7 +24,7 @@ public class Timer : MonoBehaviour {
 	public void start() {
 		if (counter < count)
 		{
-			StartCoroutine(MyMethod(count, timeMS));
+			StartCoroutine(WaitAndTick(count, timeMS));
 		}
 	}
 	
@@ -32,7 +32,7 @@ public class Timer : MonoBehaviour {
 		counter = 1;
 		_pause = true;
 	}
-	IEnumerator MyMethod(int count, int timeMS)
+	IEnumerator WaitAndTick(int count, int timeMS)
 	{
 		// The tick is counted before the wait. A paused tick is undone below, and clearing the
 		// flag lets start resume.
@@ -45,7 +45,7 @@ public class Timer : MonoBehaviour {
 			
 			if (counter < count)
 			{
-				StartCoroutine(MyMethod(count, timeMS));
+				StartCoroutine(WaitAndTick(count, timeMS));
 			}
 		}
 		else

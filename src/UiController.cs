@@ -108,24 +108,24 @@ public class UiController : MonoBehaviour {
 		
 		// PoolSize must be at most 5 so regular items stay between indices 1 and 5, clear of the
 		// chest.
-		var r = UnityEngine.Random.Range(1, PoolSize + 1);
-		var r2 = UnityEngine.Random.Range(0, 7);
+		var kind = UnityEngine.Random.Range(1, PoolSize + 1);
+		var penaltyRoll = UnityEngine.Random.Range(0, 7);
 		// About a one-in-seven chance replaces the item with the penalty one.
-		if (r2 == 3) r = 0;
+		if (penaltyRoll == 3) kind = 0;
 		var go = Instantiate(ItemPrefab) as GameObject;
 		var item = go.GetComponent<Item>();
 		Items.Add(item);
-		item.Points = _points[r];
-		item.GetComponent<SpriteRenderer>().sprite = ItemSprites[r];
+		item.Points = _points[kind];
+		item.GetComponent<SpriteRenderer>().sprite = ItemSprites[kind];
 		item.transform.localScale = Back.transform.localScale;	
 		item.gameObject.AddComponent<BoxCollider2D>();
 		item.collider2D.isTrigger = true;
 
 		var y = UnityEngine.Random.Range(SpawnBordersY.x, SpawnBordersY.y);
-		var r1 = UnityEngine.Random.Range(0, 2);
-		var x = r1 == 0 ? SpawnBordersX.x : SpawnBordersX.y;		
+		var side = UnityEngine.Random.Range(0, 2);
+		var x = side == 0 ? SpawnBordersX.x : SpawnBordersX.y;		
 		item.transform.position = new Vector3(x, y);
-		item.SpawnedLeft = r1 == 0;
+		item.SpawnedLeft = side == 0;
 	}
 
 	private void SpawnChest()
@@ -136,9 +136,9 @@ public class UiController : MonoBehaviour {
 		}
 		
 		// Chest appears with one-in-six chance per tick, at most one at a time.
-		var r = UnityEngine.Random.Range(0, 6);
+		var roll = UnityEngine.Random.Range(0, 6);
 
-		if (r != 3) return;
+		if (roll != 3) return;
 		
 		_itemsCounter++;
 		var go = Instantiate(ItemPrefab) as GameObject;
