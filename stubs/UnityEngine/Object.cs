@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: objects, game objects, components, behaviours and transforms.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
